@@ -410,7 +410,7 @@ public class BaseGarage : MonoBehaviour {
             CoinButtonText.text = LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ].CoinValue.ToString();
             if ( FindObjectOfType<Cars>() != null ) {
                 string temp = FindObjectOfType<Cars>().carName + "_IAP";
-                IAPButtonText.text = PlayerPrefs.GetString( temp, G2WIAPHelper.DynamicPrices[ RALVENIXGameConstants.Last_Current_Index ] );
+                IAPButtonText.text = PlayerPrefs.GetString( temp, G2WIAPHelper.DynamicPrices[ RALVENIXGameConstants.Last_Current_Index - 5 ] );
             }
             IAPButton.GetComponent<RectTransform>().anchoredPosition = IAPButtonPosition;
             CoinsButton.GetComponent<RectTransform>().anchoredPosition = CoinButtonPosition;
@@ -775,7 +775,7 @@ public class BaseGarage : MonoBehaviour {
             GameServicesHelper.UnlockAchievements( RALVENIXGameConstants.ACH_Collector );
             Debug.Log( "coin blanc :" + PlayerPrefs.GetInt( RALVENIXGameConstants.KEY_COINBALANCE ) + "current coins : " + LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ].CoinValue );
             if ( ScoreManager.GetCoinBalance() >= LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ].CoinValue ) {
-                P31Prefs.setInt( RALVENIXGameConstants.KEY_COINBALANCE, PlayerPrefs.GetInt( RALVENIXGameConstants.KEY_COINBALANCE ) - LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ].CoinValue );
+                P31Prefs.setInt( RALVENIXGameConstants.KEY_COINBALANCE, ScoreManager.GetCoinBalance() - LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ].CoinValue );
                 if (StoreConstants.storeBoughtCoins >= LocalGarageOrder[RALVENIXGameConstants.Last_Current_Index].CoinValue)
                 {
                     GAHelper.LogEvent("unlock_car_coin_source", "unlock_car+" + LocalGarageOrder[RALVENIXGameConstants.Last_Current_Index].ToString(), "bought_coins");

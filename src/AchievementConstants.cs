@@ -1,0 +1,9 @@
+public class AchievementConstants
+{
+    public static string SEDAN_EXPERT = "YOUR_ACHIEVEMENT_ID_SEDAN_EXPERT";
+    public static string SUV_EXPLORER = "YOUR_ACHIEVEMENT_ID_SUV_EXPLORER";
+    public static string SPORTY_ADVENTURER = "YOUR_ACHIEVEMENT_ID_SPORTY_ADVENTURER";
+    public static string GRAND_TOURER_STYLE = "YOUR_ACHIEVEMENT_ID_GRAND_TOURER_STYLE";
+    public static string HYPERCAR_SWAG = "YOUR_ACHIEVEMENT_ID_HYPERCAR_SWAG";
+    public static string SUPERCAR_SENSATION = "YOUR_ACHIEVEMENT_ID_SUPERCAR_SENSATION";
+}
