@@ -61,7 +61,6 @@ public abstract class ScreenTest : IDisposable
 
     public void Dispose()
     {
-        Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
         Engine.Clear();
         Assert.Empty(Engine.Exceptions);
     }
