@@ -20,6 +20,7 @@ namespace UnityEngine
 
         static readonly List<GameObject> scene = new List<GameObject>();
         static readonly List<Routine> routines = new List<Routine>();
+        static readonly List<Object> doomed = new List<Object>();
         internal static double clock;
 
         /// <summary>Exceptions that messages, coroutines and clicks threw, logged as Unity's console does.</summary>
@@ -91,6 +92,18 @@ namespace UnityEngine
             }
         }
 
+        internal static void DestroyAtFrameEnd(Object obj)
+        {
+            doomed.Add(obj);
+        }
+
+        static void DestroyDoomed()
+        {
+            foreach (var obj in doomed.ToList())
+                Object.DestroyNow(obj);
+            doomed.Clear();
+        }
+
         internal static void StartCoroutine(MonoBehaviour owner, IEnumerator body)
         {
             Step(new Routine { owner = owner, body = body });
@@ -123,9 +136,14 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>One frame: Start for what has not started, Update, then the coroutines that are due.</summary>
+        /// <summary>
+        /// One frame: Start for what has not started, Update, then the coroutines that are due. What the
+        /// host's touches destroyed between frames goes first, as their frame's end; what this frame's
+        /// scripts destroyed goes before the end-of-frame coroutines.
+        /// </summary>
         public static void Frame()
         {
+            DestroyDoomed();
             clock += Time.deltaTime;
             foreach (var behaviour in Components().OfType<MonoBehaviour>())
                 if (!behaviour.started)
@@ -137,6 +155,7 @@ namespace UnityEngine
                 if (behaviour.started)
                     Send(behaviour, "Update");
             Resume(r => r.body.Current == null || (r.body.Current is WaitForSeconds && r.until <= clock + 1e-6));
+            DestroyDoomed();
             Resume(r => r.body.Current is WaitForEndOfFrame);
         }
 
@@ -153,7 +172,8 @@ namespace UnityEngine
         {
             foreach (var go in scene.ToList())
                 if (go.transform.parent == null)
-                    Object.Destroy(go);
+                    Object.DestroyNow(go);
+            doomed.Clear();
             routines.Clear();
         }
     }

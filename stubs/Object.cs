@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's object model (UnityEngine.Object, GameObject, Component, Behaviour,
 // MonoBehaviour, Transform, RectTransform). Unity is not here: this holds the members the game's
 // scripts call, plus the few a host needs to build a scene, so the scripts run under .NET.
-// Destroy takes effect at once (Unity waits for the frame's end); a destroyed object equals null.
+// Destroy takes effect at the frame's end, as in Unity; a destroyed object equals null.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -84,14 +84,21 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Marks the object; the engine destroys it at the frame's end (Engine.Frame).</summary>
         public static void Destroy(Object obj)
+        {
+            if (obj != null)
+                Engine.DestroyAtFrameEnd(obj);
+        }
+
+        internal static void DestroyNow(Object obj)
         {
             if (obj == null)
                 return;
             if (obj is GameObject go)
             {
                 foreach (var child in go.transform.children.ToList())
-                    Destroy(child.gameObject);
+                    DestroyNow(child.gameObject);
                 go.transform.parent = null;
                 Engine.RemoveFromScene(go);
                 foreach (var component in go.components)
