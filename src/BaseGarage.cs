@@ -211,7 +211,7 @@ public class BaseGarage : MonoBehaviour {
             CoinsButton.gameObject.SetActive( false );
             IAPButton.gameObject.SetActive( true );
             SelectCurrentCar.gameObject.SetActive( false );
-            string temp = FindObjectOfType<Cars>().carName + "_IAP";
+            string temp = CurrentVisibleCar.GetComponent<Cars>().carName + "_IAP";
             IAPButtonText.text = PlayerPrefs.GetString( temp );
             IAPButton.GetComponent<RectTransform>().anchoredPosition = IAPButtonPosition;
             OrText.SetActive( false );
@@ -221,7 +221,7 @@ public class BaseGarage : MonoBehaviour {
             IAPButton.gameObject.SetActive( true );
             SelectCurrentCar.gameObject.SetActive( false );
             CoinButtonText.text = LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ].CoinValue.ToString();
-            string temp1 = FindObjectOfType<Cars>().carName + "_IAP";
+            string temp1 = CurrentVisibleCar.GetComponent<Cars>().carName + "_IAP";
             IAPButtonText.text = PlayerPrefs.GetString( temp1, G2WIAPHelper.DynamicPrices[ RALVENIXGameConstants.Last_Current_Index - 5 ] );
             IAPButton.GetComponent<RectTransform>().anchoredPosition = IAPButtonPosition;
             CoinsButton.GetComponent<RectTransform>().anchoredPosition = CoinButtonPosition;
@@ -518,7 +518,7 @@ public class BaseGarage : MonoBehaviour {
                 }
                 else
                 {
-                    ColorButtonParent.SetActive(true);
+                    ColorButtonParent.SetActive(!ColorSliderPurchase.activeSelf);
                     ColorButton_1.transform.parent.gameObject.SetActive(true);
                     ColorButton_2.transform.parent.gameObject.SetActive(true);
                     ColorButton_3.transform.parent.gameObject.SetActive(true);
@@ -578,7 +578,7 @@ public class BaseGarage : MonoBehaviour {
                 CoinsButton.gameObject.SetActive( false );
                 IAPButton.gameObject.SetActive( true );
                 SelectCurrentCar.gameObject.SetActive( false );
-                string temp = FindObjectOfType<Cars>().carName + "_IAP";
+                string temp = CurrentVisibleCar.GetComponent<Cars>().carName + "_IAP";
                 IAPButtonText.text = PlayerPrefs.GetString( temp, G2WIAPHelper.DynamicPrices[ RALVENIXGameConstants.Last_Current_Index - 5 ] );
                 IAPButton.GetComponent<RectTransform>().anchoredPosition = IAPButtonPosition;
                 OrText.SetActive( false );
@@ -589,8 +589,8 @@ public class BaseGarage : MonoBehaviour {
                 SelectCurrentCar.gameObject.SetActive( false );
                 MonoBehaviour.print( "car name :" );
                 CoinButtonText.text = LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ].CoinValue.ToString();
-                MonoBehaviour.print( "car name : " + FindObjectOfType<Cars>().carName + "_IAP" );
-                string temp1 = FindObjectOfType<Cars>().carName + "_IAP";
+                MonoBehaviour.print( "car name : " + CurrentVisibleCar.GetComponent<Cars>().carName + "_IAP" );
+                string temp1 = CurrentVisibleCar.GetComponent<Cars>().carName + "_IAP";
                 MonoBehaviour.print( "IAP_Name : " + temp1 + "playerprefs : " + PlayerPrefs.GetString( temp1 ) );
                 IAPButtonText.text = PlayerPrefs.GetString( temp1, G2WIAPHelper.DynamicPrices[ RALVENIXGameConstants.Last_Current_Index - 5 ] );
                 IAPButton.GetComponent<RectTransform>().anchoredPosition = IAPButtonPosition;
@@ -680,7 +680,7 @@ public class BaseGarage : MonoBehaviour {
             CoinsButton.gameObject.SetActive( false );
             IAPButton.gameObject.SetActive( true );
             SelectCurrentCar.gameObject.SetActive( false );
-            string temp = FindObjectOfType<Cars>().carName + "_IAP";
+            string temp = CurrentVisibleCar.GetComponent<Cars>().carName + "_IAP";
             IAPButtonText.text = PlayerPrefs.GetString( temp, G2WIAPHelper.DynamicPrices[ RALVENIXGameConstants.Last_Current_Index - 5 ] );
             IAPButton.GetComponent<RectTransform>().anchoredPosition = IAPButtonPosition;
             OrText.SetActive( false );
@@ -690,7 +690,7 @@ public class BaseGarage : MonoBehaviour {
             IAPButton.gameObject.SetActive( true );
             SelectCurrentCar.gameObject.SetActive( false );
             CoinButtonText.text = LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ].CoinValue.ToString();
-            string temp1 = FindObjectOfType<Cars>().carName + "_IAP";
+            string temp1 = CurrentVisibleCar.GetComponent<Cars>().carName + "_IAP";
             IAPButtonText.text = PlayerPrefs.GetString( temp1, G2WIAPHelper.DynamicPrices[ RALVENIXGameConstants.Last_Current_Index - 5 ] );
             IAPButton.GetComponent<RectTransform>().anchoredPosition = IAPButtonPosition;
             CoinsButton.GetComponent<RectTransform>().anchoredPosition = CoinButtonPosition;
@@ -996,14 +996,13 @@ public class BaseGarage : MonoBehaviour {
 
     public void SliderColorApplication( Color SliderVal )
     {
-        SliderVal = ColorFromSlider;
-        if ( FindObjectOfType<Cars>() != null ) {
-            FindObjectOfType<Cars>().myMaterials[ 4 ].color = SliderVal;
-            FindObjectOfType<Cars>().SwitchColor( 4 );
+        if ( CurrentVisibleCar != null ) {
+            CurrentVisibleCar.GetComponent<Cars>().myMaterials[ 4 ].color = SliderVal;
+            CurrentVisibleCar.GetComponent<Cars>().SwitchColor( 4 );
 
-            string name = FindObjectOfType<Cars>().carName;
+            string name = CurrentVisibleCar.GetComponent<Cars>().carName;
             MonoBehaviour.print( "Car name " + name );
-            PlayerPrefs.SetInt( "CurrentColorOf_" + FindObjectOfType<Cars>().carName, 4 );
+            PlayerPrefs.SetInt( "CurrentColorOf_" + CurrentVisibleCar.GetComponent<Cars>().carName, 4 );
             PlayerPrefs.SetFloat( "ColorCodeOf5thMat_red_" + name, SliderVal.r );
             PlayerPrefs.SetFloat( "ColorCodeOf5thMat_green_" + name, SliderVal.g );
             PlayerPrefs.SetFloat( "ColorCodeOf5thMat_blue_" + name, SliderVal.b );

@@ -94,6 +94,7 @@ public class SelectLevelButtons : MonoBehaviour
 	{
 
 		_anim = GetComponent<Animator> ();
+		myButtonNumber = Convert.ToInt16 (gameObject.name);
 		if(PlayerPrefs.GetInt("Level"+myButtonNumber)==1)
 		{
 			_anim.Play("pingpong");

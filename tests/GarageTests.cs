@@ -43,6 +43,7 @@ public class GarageTests : ScreenTest
     [Fact]
     public void NextAndPreviousShowEachCarsWayToUnlock()
     {
+        PlayerPrefs.SetString("GMC_Yukov_IAP", "$ 2.99");
         Open("garage");
         Assert.False(Garage.PreviousButton.interactable);
         Touch("NextButton");
@@ -52,15 +53,18 @@ public class GarageTests : ScreenTest
         Touch("NextButton", "NextButton", "NextButton", "NextButton");
         Assert.Equal("GMC_Yukov", Car.carName);
         Assert.True(!Shown(Garage.CoinsButton) && Shown(Garage.IAPButton) && !Shown(Garage.OrText));
-        Assert.Equal("$ 1.99", Garage.IAPButtonText.text);
+        Assert.Equal("$ 2.99", Garage.IAPButtonText.text);
         Touch("NextButton");
         Assert.True(Shown(Garage.CoinsButton) && Shown(Garage.IAPButton) && Shown(Garage.OrText));
         Assert.Equal("160000", Garage.CoinButtonText.text);
+        Assert.Equal("$ 1.99", Garage.IAPButtonText.text);
         Assert.False(Garage.NextButton.interactable);
         Touch("NextButton");
         Assert.Equal("Koenigsegg_Agera_R", Car.carName);
         Assert.Contains("NextButton is disabled; nothing changes.", Out.ToString());
-        Touch(Enumerable.Repeat("PreviousButton", 6).ToArray());
+        Touch("PreviousButton");
+        Assert.Equal("$ 2.99", Garage.IAPButtonText.text);
+        Touch(Enumerable.Repeat("PreviousButton", 5).ToArray());
         Assert.Equal("Bmw_M6_GT3", Car.carName);
         Assert.True(Shown(Garage.SelectCurrentCar) && !Shown(Garage.CoinsButton) && !Shown(Garage.IAPButton));
         Assert.False(Garage.PreviousButton.interactable);
@@ -218,6 +222,13 @@ public class GarageTests : ScreenTest
         Assert.Equal(4, PlayerPrefs.GetInt("CurrentColorOf_Bmw_M6_GT3"));
         Assert.Equal(new[] { 0.5f, 0f, 0.5f }, new[] { "red", "green", "blue" }.Select(c => PlayerPrefs.GetFloat("ColorCodeOf5thMat_" + c + "_Bmw_M6_GT3")));
         Assert.Equal(2.5f, PlayerPrefs.GetFloat("Bmw_M6_GT3ColoSliderVal"));
+
+        // The next car takes its own saved slider colour; the car going away keeps its own.
+        PlayerPrefs.SetFloat("BeetleColoSliderVal", 0.5f);
+        Touch("NextButton");
+        Assert.Equal(Rgb(0.5f, 0.5f, 0), Body);
+        Assert.Equal(0.5f, PlayerPrefs.GetFloat("ColorCodeOf5thMat_red_Bmw_M6_GT3"));
+        Assert.Equal(0f, PlayerPrefs.GetFloat("ColorCodeOf5thMat_green_Bmw_M6_GT3"));
     }
 
     [Fact]
