@@ -245,10 +245,10 @@ public class BaseGarage : MonoBehaviour {
             }
             CarSpeed.text = LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._Speed.ToString() + "mph";
             CarBonus.text = LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ].BonusValue.ToString();
-            ColorButton_1.GetComponent<Image>().color = ( Color ) LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._PalleteColor[ 0 ];
-            ColorButton_2.GetComponent<Image>().color = ( Color ) LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._PalleteColor[ 1 ];
-            ColorButton_3.GetComponent<Image>().color = ( Color ) LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._PalleteColor[ 2 ];
-            ColorButton_4.GetComponent<Image>().color = ( Color ) LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._PalleteColor[ 3 ];
+            ColorButton_1.GetComponent<Image>().color = LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._PalleteColor[ 0 ];
+            ColorButton_2.GetComponent<Image>().color = LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._PalleteColor[ 1 ];
+            ColorButton_3.GetComponent<Image>().color = LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._PalleteColor[ 2 ];
+            ColorButton_4.GetComponent<Image>().color = LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._PalleteColor[ 3 ];
         }
 
         if ( RALVENIXGameConstants.Last_Current_Index == 0 ) {
@@ -434,10 +434,10 @@ public class BaseGarage : MonoBehaviour {
 
         CarSpeed.text = LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._Speed.ToString() + "mph";
         CarBonus.text = LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ].BonusValue.ToString();
-        ColorButton_1.GetComponent<Image>().color = ( Color ) LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._PalleteColor[ 0 ];
-        ColorButton_2.GetComponent<Image>().color = ( Color ) LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._PalleteColor[ 1 ];
-        ColorButton_3.GetComponent<Image>().color = ( Color ) LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._PalleteColor[ 2 ];
-        ColorButton_4.GetComponent<Image>().color = ( Color ) LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._PalleteColor[ 3 ];
+        ColorButton_1.GetComponent<Image>().color = LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._PalleteColor[ 0 ];
+        ColorButton_2.GetComponent<Image>().color = LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._PalleteColor[ 1 ];
+        ColorButton_3.GetComponent<Image>().color = LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._PalleteColor[ 2 ];
+        ColorButton_4.GetComponent<Image>().color = LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._PalleteColor[ 3 ];
 
         if ( RALVENIXGameConstants.Last_Current_Index == 0 ) {
             PreviousButton.interactable = false;
@@ -612,10 +612,10 @@ public class BaseGarage : MonoBehaviour {
             }
             CarSpeed.text = LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._Speed.ToString() + "mph";
             CarBonus.text = LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ].BonusValue.ToString();
-            ColorButton_1.GetComponent<Image>().color = ( Color ) LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._PalleteColor[ 0 ];
-            ColorButton_2.GetComponent<Image>().color = ( Color ) LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._PalleteColor[ 1 ];
-            ColorButton_3.GetComponent<Image>().color = ( Color ) LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._PalleteColor[ 2 ];
-            ColorButton_4.GetComponent<Image>().color = ( Color ) LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._PalleteColor[ 3 ];
+            ColorButton_1.GetComponent<Image>().color = LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._PalleteColor[ 0 ];
+            ColorButton_2.GetComponent<Image>().color = LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._PalleteColor[ 1 ];
+            ColorButton_3.GetComponent<Image>().color = LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._PalleteColor[ 2 ];
+            ColorButton_4.GetComponent<Image>().color = LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._PalleteColor[ 3 ];
         }
 
         if ( RALVENIXGameConstants.Last_Current_Index >= LocalGarageOrder.Count - 1 ) {
@@ -714,10 +714,10 @@ public class BaseGarage : MonoBehaviour {
             }
             CarSpeed.text = LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._Speed.ToString() + "mph";
             CarBonus.text = LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ].BonusValue.ToString();
-            ColorButton_1.GetComponent<Image>().color = ( Color ) LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._PalleteColor[ 0 ];
-            ColorButton_2.GetComponent<Image>().color = ( Color ) LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._PalleteColor[ 1 ];
-            ColorButton_3.GetComponent<Image>().color = ( Color ) LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._PalleteColor[ 2 ];
-            ColorButton_4.GetComponent<Image>().color = ( Color ) LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._PalleteColor[ 3 ];
+            ColorButton_1.GetComponent<Image>().color = LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._PalleteColor[ 0 ];
+            ColorButton_2.GetComponent<Image>().color = LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._PalleteColor[ 1 ];
+            ColorButton_3.GetComponent<Image>().color = LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._PalleteColor[ 2 ];
+            ColorButton_4.GetComponent<Image>().color = LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._PalleteColor[ 3 ];
         }
 
         if ( RALVENIXGameConstants.Last_Current_Index == 0 ) {
