@@ -61,7 +61,6 @@ public class BaseGarage : MonoBehaviour {
     public GameObject CarLockedPopUp;
     public Text CarNumber;
     public vehicleType currentVehicleType = vehicleType.car;
-    private int carnumb;
 
     public static bool DealsFromGarage = false;
     public static int CarNumberFromGarageToDeals = 0;
@@ -211,8 +210,7 @@ public class BaseGarage : MonoBehaviour {
             CoinsButton.gameObject.SetActive( false );
             IAPButton.gameObject.SetActive( true );
             SelectCurrentCar.gameObject.SetActive( false );
-            string temp = CurrentVisibleCar.GetComponent<Cars>().carName + "_IAP";
-            IAPButtonText.text = PlayerPrefs.GetString( temp );
+            IAPButtonText.text = PlayerPrefs.GetString( CurrentVisibleCar.GetComponent<Cars>().carName + "_IAP" );
             IAPButton.GetComponent<RectTransform>().anchoredPosition = IAPButtonPosition;
             OrText.SetActive( false );
         } else if ( LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._UnlockByCoin && LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._UnlockByIAP && !LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._IsCarUnlocked ) // Unlocking by both
@@ -221,8 +219,7 @@ public class BaseGarage : MonoBehaviour {
             IAPButton.gameObject.SetActive( true );
             SelectCurrentCar.gameObject.SetActive( false );
             CoinButtonText.text = LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ].CoinValue.ToString();
-            string temp1 = CurrentVisibleCar.GetComponent<Cars>().carName + "_IAP";
-            IAPButtonText.text = PlayerPrefs.GetString( temp1, G2WIAPHelper.DynamicPrices[ RALVENIXGameConstants.Last_Current_Index - 5 ] );
+            IAPButtonText.text = PlayerPrefs.GetString( CurrentVisibleCar.GetComponent<Cars>().carName + "_IAP", G2WIAPHelper.DynamicPrices[ RALVENIXGameConstants.Last_Current_Index - 5 ] );
             IAPButton.GetComponent<RectTransform>().anchoredPosition = IAPButtonPosition;
             CoinsButton.GetComponent<RectTransform>().anchoredPosition = CoinButtonPosition;
             OrText.SetActive( true );
@@ -398,8 +395,7 @@ public class BaseGarage : MonoBehaviour {
             IAPButton.gameObject.SetActive( true );
             SelectCurrentCar.gameObject.SetActive( false );
             if ( FindObjectOfType<Cars>() != null ) {
-                string temp = FindObjectOfType<Cars>().carName + "_IAP";
-                IAPButtonText.text = PlayerPrefs.GetString( temp );
+                IAPButtonText.text = PlayerPrefs.GetString( FindObjectOfType<Cars>().carName + "_IAP" );
             }
             IAPButton.GetComponent<RectTransform>().anchoredPosition = IAPButtonPosition;
         } else if ( LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._UnlockByCoin && LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._UnlockByIAP && !LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._IsCarUnlocked ) // Unlocking by both
@@ -409,8 +405,7 @@ public class BaseGarage : MonoBehaviour {
             SelectCurrentCar.gameObject.SetActive( false );
             CoinButtonText.text = LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ].CoinValue.ToString();
             if ( FindObjectOfType<Cars>() != null ) {
-                string temp = FindObjectOfType<Cars>().carName + "_IAP";
-                IAPButtonText.text = PlayerPrefs.GetString( temp, G2WIAPHelper.DynamicPrices[ RALVENIXGameConstants.Last_Current_Index - 5 ] );
+                IAPButtonText.text = PlayerPrefs.GetString( FindObjectOfType<Cars>().carName + "_IAP", G2WIAPHelper.DynamicPrices[ RALVENIXGameConstants.Last_Current_Index - 5 ] );
             }
             IAPButton.GetComponent<RectTransform>().anchoredPosition = IAPButtonPosition;
             CoinsButton.GetComponent<RectTransform>().anchoredPosition = CoinButtonPosition;
@@ -462,8 +457,7 @@ public class BaseGarage : MonoBehaviour {
             SelectCurrentCar.GetComponent<Image>().sprite = YellowUnselected;
         }
 
-        carnumb = RALVENIXGameConstants.Last_Current_Index + 1;
-        CarNumber.text = carnumb.ToString();
+        CarNumber.text = ( RALVENIXGameConstants.Last_Current_Index + 1 ).ToString();
 
         coinBalance.text = ScoreManager.GetCoinBalance().ToString();
 
@@ -578,8 +572,7 @@ public class BaseGarage : MonoBehaviour {
                 CoinsButton.gameObject.SetActive( false );
                 IAPButton.gameObject.SetActive( true );
                 SelectCurrentCar.gameObject.SetActive( false );
-                string temp = CurrentVisibleCar.GetComponent<Cars>().carName + "_IAP";
-                IAPButtonText.text = PlayerPrefs.GetString( temp, G2WIAPHelper.DynamicPrices[ RALVENIXGameConstants.Last_Current_Index - 5 ] );
+                IAPButtonText.text = PlayerPrefs.GetString( CurrentVisibleCar.GetComponent<Cars>().carName + "_IAP", G2WIAPHelper.DynamicPrices[ RALVENIXGameConstants.Last_Current_Index - 5 ] );
                 IAPButton.GetComponent<RectTransform>().anchoredPosition = IAPButtonPosition;
                 OrText.SetActive( false );
             } else if ( LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._UnlockByCoin && LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._UnlockByIAP && !LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._IsCarUnlocked ) // Unlocking by both
@@ -590,9 +583,9 @@ public class BaseGarage : MonoBehaviour {
                 MonoBehaviour.print( "car name :" );
                 CoinButtonText.text = LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ].CoinValue.ToString();
                 MonoBehaviour.print( "car name : " + CurrentVisibleCar.GetComponent<Cars>().carName + "_IAP" );
-                string temp1 = CurrentVisibleCar.GetComponent<Cars>().carName + "_IAP";
-                MonoBehaviour.print( "IAP_Name : " + temp1 + "playerprefs : " + PlayerPrefs.GetString( temp1 ) );
-                IAPButtonText.text = PlayerPrefs.GetString( temp1, G2WIAPHelper.DynamicPrices[ RALVENIXGameConstants.Last_Current_Index - 5 ] );
+                string priceKey = CurrentVisibleCar.GetComponent<Cars>().carName + "_IAP";
+                MonoBehaviour.print( "IAP_Name : " + priceKey + "playerprefs : " + PlayerPrefs.GetString( priceKey ) );
+                IAPButtonText.text = PlayerPrefs.GetString( priceKey, G2WIAPHelper.DynamicPrices[ RALVENIXGameConstants.Last_Current_Index - 5 ] );
                 IAPButton.GetComponent<RectTransform>().anchoredPosition = IAPButtonPosition;
                 CoinsButton.GetComponent<RectTransform>().anchoredPosition = CoinButtonPosition;
                 OrText.SetActive( true );
@@ -680,8 +673,7 @@ public class BaseGarage : MonoBehaviour {
             CoinsButton.gameObject.SetActive( false );
             IAPButton.gameObject.SetActive( true );
             SelectCurrentCar.gameObject.SetActive( false );
-            string temp = CurrentVisibleCar.GetComponent<Cars>().carName + "_IAP";
-            IAPButtonText.text = PlayerPrefs.GetString( temp, G2WIAPHelper.DynamicPrices[ RALVENIXGameConstants.Last_Current_Index - 5 ] );
+            IAPButtonText.text = PlayerPrefs.GetString( CurrentVisibleCar.GetComponent<Cars>().carName + "_IAP", G2WIAPHelper.DynamicPrices[ RALVENIXGameConstants.Last_Current_Index - 5 ] );
             IAPButton.GetComponent<RectTransform>().anchoredPosition = IAPButtonPosition;
             OrText.SetActive( false );
         } else if ( LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._UnlockByCoin && LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._UnlockByIAP && !LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ]._IsCarUnlocked ) // Unlocking by both
@@ -690,8 +682,7 @@ public class BaseGarage : MonoBehaviour {
             IAPButton.gameObject.SetActive( true );
             SelectCurrentCar.gameObject.SetActive( false );
             CoinButtonText.text = LocalGarageOrder[ RALVENIXGameConstants.Last_Current_Index ].CoinValue.ToString();
-            string temp1 = CurrentVisibleCar.GetComponent<Cars>().carName + "_IAP";
-            IAPButtonText.text = PlayerPrefs.GetString( temp1, G2WIAPHelper.DynamicPrices[ RALVENIXGameConstants.Last_Current_Index - 5 ] );
+            IAPButtonText.text = PlayerPrefs.GetString( CurrentVisibleCar.GetComponent<Cars>().carName + "_IAP", G2WIAPHelper.DynamicPrices[ RALVENIXGameConstants.Last_Current_Index - 5 ] );
             IAPButton.GetComponent<RectTransform>().anchoredPosition = IAPButtonPosition;
             CoinsButton.GetComponent<RectTransform>().anchoredPosition = CoinButtonPosition;
             OrText.SetActive( true );
