@@ -869,31 +869,31 @@ public class BaseGarage : MonoBehaviour {
             }
             //* :- 	is the 	second color (starts from -1-)
             else if ( ColorSlider.value > 1 && ColorSlider.value <= 2 ) {
-                float _Alpha = ( ColorSlider.value - 1 ) / 1;
-                ColorFromSlider.g = 1 - _Alpha; //Current Green
-                ColorFromSlider.b = _Alpha; // Current Blue
+                float blend = ColorSlider.value - 1;
+                ColorFromSlider.g = 1 - blend; //Current Green
+                ColorFromSlider.b = blend; // Current Blue
                 ColorFromSlider.r = 0;
                 SliderColorApplication( ColorFromSlider );
             } else if ( ColorSlider.value > 2 && ColorSlider.value <= 3 ) {
-                float _Alpha = ( ColorSlider.value - 2 ) / 1;
+                float blend = ColorSlider.value - 2;
                 ColorFromSlider.g = 0; //Current Green
-                ColorFromSlider.b = 1 - _Alpha; // Current Blue
-                ColorFromSlider.r = _Alpha; // Current Red
+                ColorFromSlider.b = 1 - blend; // Current Blue
+                ColorFromSlider.r = blend; // Current Red
                 SliderColorApplication( ColorFromSlider );
             }
             //* :- 	is the third color
             else if ( ColorSlider.value > 3 && ColorSlider.value <= 4 ) {
-                float _Alpha = ( ColorSlider.value - 3 ) / 1;
+                float blend = ColorSlider.value - 3;
                 ColorFromSlider.g = 0; // Current Green
                 ColorFromSlider.b = 0; // Current Blue
-                ColorFromSlider.r = 1 - _Alpha; // Current Red
+                ColorFromSlider.r = 1 - blend; // Current Red
 
                 SliderColorApplication( ColorFromSlider );
             } else if ( ColorSlider.value > 4 ) {
-                float _Alpha = ( ColorSlider.value - 4 ) / 1;
-                ColorFromSlider.g = _Alpha; // Current Green
-                ColorFromSlider.b = _Alpha; // Current Blue
-                ColorFromSlider.r = _Alpha; // Current Red
+                float blend = ColorSlider.value - 4;
+                ColorFromSlider.g = blend; // Current Green
+                ColorFromSlider.b = blend; // Current Blue
+                ColorFromSlider.r = blend; // Current Red
 
                 SliderColorApplication( ColorFromSlider );
             }
@@ -915,31 +915,31 @@ public class BaseGarage : MonoBehaviour {
         }
         //* :- 	is the 	second color (starts from -1-)
         else if ( DemoSlider.value > 1 && DemoSlider.value <= 2 ) {
-            float _Alpha = ( DemoSlider.value - 1 ) / 1;
-            DemoColorFromSlider.g = 1 - _Alpha; //Current Green
-            DemoColorFromSlider.b = _Alpha; // Current Blue
+            float blend = DemoSlider.value - 1;
+            DemoColorFromSlider.g = 1 - blend; //Current Green
+            DemoColorFromSlider.b = blend; // Current Blue
             DemoColorFromSlider.r = 0;
             Demo_SliderColorApplication( DemoColorFromSlider );
         } else if ( DemoSlider.value > 2 && DemoSlider.value <= 3 ) {
-            float _Alpha = ( DemoSlider.value - 2 ) / 1;
+            float blend = DemoSlider.value - 2;
             DemoColorFromSlider.g = 0; //Current Green
-            DemoColorFromSlider.b = 1 - _Alpha; // Current Blue
-            DemoColorFromSlider.r = _Alpha; // Current Red
+            DemoColorFromSlider.b = 1 - blend; // Current Blue
+            DemoColorFromSlider.r = blend; // Current Red
             Demo_SliderColorApplication( DemoColorFromSlider );
         }
         //* :- 	is the third color
         else if ( DemoSlider.value > 3 && DemoSlider.value <= 4 ) {
-            float _Alpha = ( DemoSlider.value - 3 ) / 1;
+            float blend = DemoSlider.value - 3;
             DemoColorFromSlider.g = 0; // Current Green
             DemoColorFromSlider.b = 0; // Current Blue
-            DemoColorFromSlider.r = 1 - _Alpha; // Current Red
+            DemoColorFromSlider.r = 1 - blend; // Current Red
 
             Demo_SliderColorApplication( DemoColorFromSlider );
         } else if ( DemoSlider.value > 4 ) {
-            float _Alpha = ( DemoSlider.value - 4 ) / 1;
-            DemoColorFromSlider.g = _Alpha; // Current Green
-            DemoColorFromSlider.b = _Alpha; // Current Blue
-            DemoColorFromSlider.r = _Alpha; // Current Red
+            float blend = DemoSlider.value - 4;
+            DemoColorFromSlider.g = blend; // Current Green
+            DemoColorFromSlider.b = blend; // Current Blue
+            DemoColorFromSlider.r = blend; // Current Red
 
             Demo_SliderColorApplication( DemoColorFromSlider );
         }
@@ -991,12 +991,12 @@ public class BaseGarage : MonoBehaviour {
             CurrentVisibleCar.GetComponent<Cars>().myMaterials[ 4 ].color = SliderVal;
             CurrentVisibleCar.GetComponent<Cars>().SwitchColor( 4 );
 
-            string name = CurrentVisibleCar.GetComponent<Cars>().carName;
-            MonoBehaviour.print( "Car name " + name );
+            string carName = CurrentVisibleCar.GetComponent<Cars>().carName;
+            MonoBehaviour.print( "Car name " + carName );
             PlayerPrefs.SetInt( "CurrentColorOf_" + CurrentVisibleCar.GetComponent<Cars>().carName, 4 );
-            PlayerPrefs.SetFloat( "ColorCodeOf5thMat_red_" + name, SliderVal.r );
-            PlayerPrefs.SetFloat( "ColorCodeOf5thMat_green_" + name, SliderVal.g );
-            PlayerPrefs.SetFloat( "ColorCodeOf5thMat_blue_" + name, SliderVal.b );
+            PlayerPrefs.SetFloat( "ColorCodeOf5thMat_red_" + carName, SliderVal.r );
+            PlayerPrefs.SetFloat( "ColorCodeOf5thMat_green_" + carName, SliderVal.g );
+            PlayerPrefs.SetFloat( "ColorCodeOf5thMat_blue_" + carName, SliderVal.b );
             PlayerPrefs.Save();
         }
     }
