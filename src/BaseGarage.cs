@@ -28,7 +28,7 @@ public class BaseGarage : MonoBehaviour {
     public GameObject ColorButtonParent;
     public GameObject ColorSliderParent;
     public GameObject ColorSliderPurchase;
-    Vector3 IAPButtonPosition = new Vector2(222f, -126f);
+    Vector3 IAPButtonPosition = new Vector3(222f, -126f);
     Vector3 CoinButtonPosition = new Vector3(222f, -12f);
 
     public Button ColorButton_1;
