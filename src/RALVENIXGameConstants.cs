@@ -695,8 +695,6 @@ public class RALVENIXGameConstants : MonoBehaviour
 
 	void Start()
 	{		
-		string aaa = FE005_IAP_PRICE;
-
 		tiltSensitivity = (int)PlayerPrefs.GetFloat("sensitivity"+PlayerPrefs.GetString("CurrentCar"), 1);
 		
 		Ad_ID();
