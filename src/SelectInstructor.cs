@@ -27,7 +27,7 @@ public class SelectInstructor : MonoBehaviour
             ContinueCharacterSelection.interactable = false;
             // Same yellow as the enabled state but at quarter alpha, so the text reads as greyed
             // out.
-            ContinueBtnText.GetComponent<Text>().color = new Color(0.96f, 0.85f, 0.0f, 0.25f);
+            ContinueBtnText.color = new Color(0.96f, 0.85f, 0.0f, 0.25f);
         }
 	}
 
@@ -114,7 +114,7 @@ public class SelectInstructor : MonoBehaviour
         }
 
         ContinueCharacterSelection.interactable = true;
-        ContinueBtnText.GetComponent<Text>().color = new Color(0.96f, 0.85f, 0.0f, 1.0f);
+        ContinueBtnText.color = new Color(0.96f, 0.85f, 0.0f, 1.0f);
 
     }
 
