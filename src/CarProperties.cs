@@ -9,7 +9,7 @@ public class CarProperties : MonoBehaviour
 	public _CarProperties[] Cars;
 	public static CarProperties _instance;
 
-	static Dictionary<string ,int> hashtable ;
+	static Dictionary<string ,int> carIndexByCoinsKey ;
 
 	void Awake()
 	{
@@ -35,27 +35,27 @@ public class CarProperties : MonoBehaviour
 		for(int i = 0 ; i < Cars.Length ; ++i )
 		{
 			string key =Cars[i]._CarName + "_coins";
-			int intSelectedCar;
-			if(hashtable==null){
-				hashtable = new Dictionary<string ,int> (15);
-				hashtable.Add("Ford_Mustang_coins",0);
-				hashtable.Add("Zonvord_Wraith_coins",1);
-				hashtable.Add("Jeep_Compass_coins",2);
-				hashtable.Add("Dodge_Charger_coins",3);
-				hashtable.Add("Mclaren_MP4_coins",4);
-				hashtable.Add("GMC_Yukov_coins",5);
-				hashtable.Add("Koenigsegg_Agera_R_coins",6);
-				hashtable.Add("Bmw_M6_GT3_coins",7);
-				hashtable.Add("Aston_Martin_DB11_coins",8);
-				hashtable.Add("Ferrari_Enzo_coins",9);
-				hashtable.Add("Jaguar_XJ_220_coins",10);
-				hashtable.Add("Nissan_Murano_coins",11);
-				hashtable.Add("Beetle_coins",12);
-				hashtable.Add("Hummer H3_coins",13);
-				hashtable.Add("Aston martin DB5_coins",14);
+			int carIndex;
+			if(carIndexByCoinsKey==null){
+				carIndexByCoinsKey = new Dictionary<string ,int> (15);
+				carIndexByCoinsKey.Add("Ford_Mustang_coins",0);
+				carIndexByCoinsKey.Add("Zonvord_Wraith_coins",1);
+				carIndexByCoinsKey.Add("Jeep_Compass_coins",2);
+				carIndexByCoinsKey.Add("Dodge_Charger_coins",3);
+				carIndexByCoinsKey.Add("Mclaren_MP4_coins",4);
+				carIndexByCoinsKey.Add("GMC_Yukov_coins",5);
+				carIndexByCoinsKey.Add("Koenigsegg_Agera_R_coins",6);
+				carIndexByCoinsKey.Add("Bmw_M6_GT3_coins",7);
+				carIndexByCoinsKey.Add("Aston_Martin_DB11_coins",8);
+				carIndexByCoinsKey.Add("Ferrari_Enzo_coins",9);
+				carIndexByCoinsKey.Add("Jaguar_XJ_220_coins",10);
+				carIndexByCoinsKey.Add("Nissan_Murano_coins",11);
+				carIndexByCoinsKey.Add("Beetle_coins",12);
+				carIndexByCoinsKey.Add("Hummer H3_coins",13);
+				carIndexByCoinsKey.Add("Aston martin DB5_coins",14);
 			}
-			if(hashtable.TryGetValue(key,out intSelectedCar)){
-				switch (intSelectedCar){
+			if(carIndexByCoinsKey.TryGetValue(key,out carIndex)){
+				switch (carIndex){
 				case 0:
 					{
 						Cars[i].CoinValue = RALVENIXGameConstants.Ford_Mustang_coins;
