@@ -32,8 +32,7 @@ public class SelectLevelButtons : MonoBehaviour
 
 	void Start () 
 	{
-		Button btn = GetComponent<Button> ();
-		btn.onClick.AddListener (TaskOnClick);
+		GetComponent<Button> ().onClick.AddListener (TaskOnClick);
 		
 		// The object name must be a plain number such as "5", otherwise conversion throws.
 		myButtonNumber = Convert.ToInt16 (gameObject.name);
